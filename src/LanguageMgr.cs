@@ -1,0 +1,23 @@
+using UnityEngine;
+
+/// <summary>
+/// Fills this label with the text for _textId in the current language.
+/// </summary>
+public class LanguageMgr : MonoBehaviour
+{
+    public string _textId;
+    private UILabel _uiLabel;
+
+    void Start ()
+    {       
+        _uiLabel = gameObject.GetComponent<UILabel>();
+        LanguageDataLoad._languageChange += ChangeLanguage;
+        ChangeLanguage();
+	}
+
+    void ChangeLanguage()
+    {
+        // Throws if _textId is not in the loaded table.
+        _uiLabel.text = LanguageDataLoad._languageDataLoad._languageDb[_textId];
+    }
+}
