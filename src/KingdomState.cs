@@ -60,12 +60,12 @@ public class KingdomState : MonoBehaviour
     private void StateReset()
     {
         //국가별 이름 불러오기
-        _kingdomName = LanguageDataLoad._languageDataLoad._languageDb["TRANS_" + (15 + _kingdomNum)];
-        string _unlockConditionTarget = LanguageDataLoad._languageDataLoad._languageDb["TRANS_" + (14 + _kingdomNum)];
-        string _unlockCondition = LanguageDataLoad._languageDataLoad._languageDb["TRANS_27"];
-        string _unlockCondition1 = " Lv10 " + LanguageDataLoad._languageDataLoad._languageDb["TRANS_28"] + ")";
-        string _prefix = LanguageDataLoad._languageDataLoad._languageDb["TRANS_60"];
-        string _subfix = LanguageDataLoad._languageDataLoad._languageDb["TRANS_61"];
+        _kingdomName = z_testLangugeLoad._languageDataLoad._languageDb["TRANS_" + (15 + _kingdomNum)];
+        string _unlockConditionTarget = z_testLangugeLoad._languageDataLoad._languageDb["TRANS_" + (14 + _kingdomNum)];
+        string _unlockCondition = z_testLangugeLoad._languageDataLoad._languageDb["TRANS_27"];
+        string _unlockCondition1 = " Lv10 " + z_testLangugeLoad._languageDataLoad._languageDb["TRANS_28"] + ")";
+        string _prefix = z_testLangugeLoad._languageDataLoad._languageDb["TRANS_60"];
+        string _subfix = z_testLangugeLoad._languageDataLoad._languageDb["TRANS_61"];
 
         _kingdomIcon = KingdomMgr._kingdomMgr._kingdomIcon[_kingdomNum];
         _kingdomGetGold = GetGoldCount(_kingdomLv);

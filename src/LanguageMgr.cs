@@ -11,13 +11,13 @@ public class LanguageMgr : MonoBehaviour
     void Start ()
     {       
         _uiLabel = gameObject.GetComponent<UILabel>();
-        LanguageDataLoad._languageChange += ChangeLanguage;
+        z_testLangugeLoad._languageChange += ChangeLanguage;
         ChangeLanguage();
 	}
 
     void ChangeLanguage()
     {
         // Throws if _textId is not in the loaded table.
-        _uiLabel.text = LanguageDataLoad._languageDataLoad._languageDb[_textId];
+        _uiLabel.text = z_testLangugeLoad._languageDataLoad._languageDb[_textId];
     }
 }

@@ -13,6 +13,7 @@ public class PlayTimeMgr : MonoBehaviour
     private void Start()
     {
         OnApplicationFocus(true);
+        StartCoroutine(PlayTimeSave());
     }
 
     void OnApplicationFocus(bool focusStatus)

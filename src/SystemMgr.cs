@@ -654,8 +654,8 @@ public class SystemMgr : MonoBehaviour {
 					_labelUnitCountLv.text = "MAX";
 				}
 				
-				string _kind = LanguageDataLoad._languageDataLoad._languageDb["TRANS_0"];
-				string _kindInfo = LanguageDataLoad._languageDataLoad._languageDb["TRANS_0"];
+				string _kind = z_testLangugeLoad._languageDataLoad._languageDb["TRANS_0"];
+				string _kindInfo = z_testLangugeLoad._languageDataLoad._languageDb["TRANS_0"];
 				StartCoroutine(ShowLevelupMessage(_kind, _unitCountLv.ToString(), _kindInfo, _unitCount.ToString()));
 				LevelupFxEvent(0);
 				MyLevelUp(1);
@@ -688,8 +688,8 @@ public class SystemMgr : MonoBehaviour {
 					_labelUnitSpeedLv.text = "MAX";
 				}
 				
-				string _kind = LanguageDataLoad._languageDataLoad._languageDb["TRANS_1"];
-				string _kindInfo = LanguageDataLoad._languageDataLoad._languageDb["TRANS_1"];
+				string _kind = z_testLangugeLoad._languageDataLoad._languageDb["TRANS_1"];
+				string _kindInfo = z_testLangugeLoad._languageDataLoad._languageDb["TRANS_1"];
 				StartCoroutine(ShowLevelupMessage(_kind, _unitSpeedLv.ToString(), _kindInfo, _unitSpeed.ToString()));
 				LevelupFxEvent(1);
 				MyLevelUp(1);
@@ -722,8 +722,8 @@ public class SystemMgr : MonoBehaviour {
 					_labelUnitDigGoldLv.text = "MAX";
 				}
 				
-				string _kind = LanguageDataLoad._languageDataLoad._languageDb["TRANS_2"];
-				string _kindInfo = LanguageDataLoad._languageDataLoad._languageDb["TRANS_2"];
+				string _kind = z_testLangugeLoad._languageDataLoad._languageDb["TRANS_2"];
+				string _kindInfo = z_testLangugeLoad._languageDataLoad._languageDb["TRANS_2"];
 				StartCoroutine(ShowLevelupMessage(_kind, _unitDigGoldLv.ToString(), _kindInfo, _unitDigGold.ToString()));
 				LevelupFxEvent(2);
 				
@@ -759,8 +759,8 @@ public class SystemMgr : MonoBehaviour {
 					_labelUnitDigTimeLv.text = "MAX";
 				}
 				
-				string _kind = LanguageDataLoad._languageDataLoad._languageDb["TRANS_3"];
-				string _kindInfo = LanguageDataLoad._languageDataLoad._languageDb["TRANS_3"];
+				string _kind = z_testLangugeLoad._languageDataLoad._languageDb["TRANS_3"];
+				string _kindInfo = z_testLangugeLoad._languageDataLoad._languageDb["TRANS_3"];
 				StartCoroutine(ShowLevelupMessage(_kind, _unitDigTimeLv.ToString(), _kindInfo, _unitDigTime.ToString()));
 				LevelupFxEvent(3);
 				
@@ -794,8 +794,8 @@ public class SystemMgr : MonoBehaviour {
 					_labelUnitCriRateLv.text = "MAX";
 				}
 				
-				string _kind = LanguageDataLoad._languageDataLoad._languageDb["TRANS_4"];
-				string _kindInfo = LanguageDataLoad._languageDataLoad._languageDb["TRANS_4"];
+				string _kind = z_testLangugeLoad._languageDataLoad._languageDb["TRANS_4"];
+				string _kindInfo = z_testLangugeLoad._languageDataLoad._languageDb["TRANS_4"];
 				StartCoroutine(ShowLevelupMessage(_kind, _unitCriRateLv.ToString(), _kindInfo, _unitCriRate.ToString() + "%"));
 				LevelupFxEvent(4);
 				
@@ -831,8 +831,8 @@ public class SystemMgr : MonoBehaviour {
 					_labelSkillCooltimeLv.text = "MAX";
 				}
 				
-				string _kind = LanguageDataLoad._languageDataLoad._languageDb["TRANS_5"];
-				string _kindInfo = LanguageDataLoad._languageDataLoad._languageDb["TRANS_5"];
+				string _kind = z_testLangugeLoad._languageDataLoad._languageDb["TRANS_5"];
+				string _kindInfo = z_testLangugeLoad._languageDataLoad._languageDb["TRANS_5"];
 				StartCoroutine(ShowLevelupMessage(_kind, _skillCooltimeLv.ToString(), _kindInfo, _skillCooltime.ToString() + "sec"));
 				LevelupFxEvent(5);
 				
@@ -868,8 +868,8 @@ public class SystemMgr : MonoBehaviour {
 					_labelHomeLevelLv.text = "MAX";
 				}
 				
-				string _kind = LanguageDataLoad._languageDataLoad._languageDb["TRANS_6"];
-				string _kindInfo = LanguageDataLoad._languageDataLoad._languageDb["TRANS_6"];
+				string _kind = z_testLangugeLoad._languageDataLoad._languageDb["TRANS_6"];
+				string _kindInfo = z_testLangugeLoad._languageDataLoad._languageDb["TRANS_6"];
 				StartCoroutine(ShowLevelupMessage(_kind, _homeLevelLv.ToString(), _kindInfo, _homeLevel.ToString()));
 				LevelupFxEvent(6);
 				
@@ -901,8 +901,8 @@ public class SystemMgr : MonoBehaviour {
 					_labelFeverChargeLv.text = "MAX";
 				}
 				
-				string _kind = LanguageDataLoad._languageDataLoad._languageDb["TRANS_7"];
-			 	string _kindInfo = LanguageDataLoad._languageDataLoad._languageDb["TRANS_7"];
+				string _kind = z_testLangugeLoad._languageDataLoad._languageDb["TRANS_7"];
+			 	string _kindInfo = z_testLangugeLoad._languageDataLoad._languageDb["TRANS_7"];
 				StartCoroutine(ShowLevelupMessage(_kind, _feverChargeLv.ToString(), _kindInfo, _feverCharge.ToString()));
 				LevelupFxEvent(7);
 				
@@ -945,8 +945,8 @@ public class SystemMgr : MonoBehaviour {
 			GameObject.Find("Bn_ShopClose").SendMessage("OnClick");
 			
 			MyLevelUp(1);
-			string _kind = LanguageDataLoad._languageDataLoad._languageDb["TRANS_39"];
-			string _kindInfo = LanguageDataLoad._languageDataLoad._languageDb["TRANS_43"];
+			string _kind = z_testLangugeLoad._languageDataLoad._languageDb["TRANS_39"];
+			string _kindInfo = z_testLangugeLoad._languageDataLoad._languageDb["TRANS_43"];
 			
 			StartCoroutine(ShowLevelupMessage(_kind + " " + _kindInfo, _buffEarnGoldUpLv.ToString(), _kind, "x" + _buffEarnGoldUp.ToString() ));
 		}
@@ -977,7 +977,7 @@ public class SystemMgr : MonoBehaviour {
 			MyLevelUp(1);
 			string _buffDed = ((1f - BuffLvupGoldDown(_buffLvupGoldDownLv)) * 100f).ToString();
 			
-			string _kindInfo = LanguageDataLoad._languageDataLoad._languageDb["TRANS_41"];
+			string _kindInfo = z_testLangugeLoad._languageDataLoad._languageDb["TRANS_41"];
 			StartCoroutine(ShowLevelupMessage(_kindInfo , _buffLvupGoldDownLv.ToString(), _kindInfo, _buffDed + "%" ));
 		}
 		else if(_buffLvupGoldDownLv < 6){
@@ -998,7 +998,7 @@ public class SystemMgr : MonoBehaviour {
 			GameObject.Find("Bn_ShopClose").SendMessage("OnClick");
 			
 			
-			string _assetName = LanguageDataLoad._languageDataLoad._languageDb["TRANS_55"];
+			string _assetName = z_testLangugeLoad._languageDataLoad._languageDb["TRANS_55"];
 			StartCoroutine(ShowAssetAddMessage(_assetName, _goldResult));
 		}
 		else{
@@ -1017,7 +1017,7 @@ public class SystemMgr : MonoBehaviour {
 			
 			GameObject.Find("Bn_ShopClose").SendMessage("OnClick");
 			
-			string _assetName = LanguageDataLoad._languageDataLoad._languageDb["TRANS_55"];
+			string _assetName = z_testLangugeLoad._languageDataLoad._languageDb["TRANS_55"];
 			StartCoroutine(ShowAssetAddMessage(_assetName, _goldResult));
 		}
 		else{
@@ -1033,7 +1033,7 @@ public class SystemMgr : MonoBehaviour {
 		
 		GameObject.Find("Bn_ShopClose").SendMessage("OnClick");
 		
-		string _assetName = LanguageDataLoad._languageDataLoad._languageDb["TRANS_56"];
+		string _assetName = z_testLangugeLoad._languageDataLoad._languageDb["TRANS_56"];
 		StartCoroutine(ShowAssetAddMessage(_assetName, _rubyResult));
 	}
 	private void BuyRubyB(){
@@ -1043,7 +1043,7 @@ public class SystemMgr : MonoBehaviour {
 		
 		GameObject.Find("Bn_ShopClose").SendMessage("OnClick");
 		
-		string _assetName = LanguageDataLoad._languageDataLoad._languageDb["TRANS_56"];
+		string _assetName = z_testLangugeLoad._languageDataLoad._languageDb["TRANS_56"];
 		StartCoroutine(ShowAssetAddMessage(_assetName, _rubyResult));
 	}
 	private void BuyRubyC(){
@@ -1053,7 +1053,7 @@ public class SystemMgr : MonoBehaviour {
 		
 		GameObject.Find("Bn_ShopClose").SendMessage("OnClick");
 		
-		string _assetName = LanguageDataLoad._languageDataLoad._languageDb["TRANS_56"];
+		string _assetName = z_testLangugeLoad._languageDataLoad._languageDb["TRANS_56"];
 		StartCoroutine(ShowAssetAddMessage(_assetName, _rubyResult));
 	}
 	private void BuyFreeRuby(){
@@ -1063,7 +1063,7 @@ public class SystemMgr : MonoBehaviour {
 		
 		GameObject.Find("Bn_ShopClose").SendMessage("OnClick");
 		
-		string _assetName = LanguageDataLoad._languageDataLoad._languageDb["TRANS_56"];
+		string _assetName = z_testLangugeLoad._languageDataLoad._languageDb["TRANS_56"];
 		StartCoroutine(ShowAssetAddMessage(_assetName, _rubyResult));
 	}
 	
@@ -1128,7 +1128,7 @@ public class SystemMgr : MonoBehaviour {
 	
 	//MessageUi
 	private IEnumerator ShowLevelupMessage(string _kind, string _lv, string _kindInfo, string _value){
-		string _levelupText = LanguageDataLoad._languageDataLoad._languageDb["TRANS_62"];
+		string _levelupText = z_testLangugeLoad._languageDataLoad._languageDb["TRANS_62"];
 		_labelLevelupMessage.text = _kind + " " + _levelupText + " Lv." + _lv;
 		_labelLevelupMessage.text += "\n" + _kindInfo + " : " + _value;
 		// Message groups are shown and hidden by moving them on and off screen rather than turning
@@ -1141,7 +1141,7 @@ public class SystemMgr : MonoBehaviour {
 	}
 	
 	private IEnumerator ShowFeverMessage(string _value){
-		string _earnGold = LanguageDataLoad._languageDataLoad._languageDb["TRANS_58"];
+		string _earnGold = z_testLangugeLoad._languageDataLoad._languageDb["TRANS_58"];
 		_labelFeverMessage.text = _value + " " + _earnGold;
 		_feverMessageGroup.transform.localPosition = new Vector3(0,435,0);
 		
@@ -1427,11 +1427,11 @@ public class SystemMgr : MonoBehaviour {
 	}
 	
 	private void BuffUiInfo(){
-		string _earnGoldUpB = LanguageDataLoad._languageDataLoad._languageDb["TRANS_39"];
+		string _earnGoldUpB = z_testLangugeLoad._languageDataLoad._languageDb["TRANS_39"];
 		
-		string _timesB = LanguageDataLoad._languageDataLoad._languageDb["TRANS_43"];
-		string _lvupGoldDownB = LanguageDataLoad._languageDataLoad._languageDb["TRANS_44"];
-		string _decreaseB = LanguageDataLoad._languageDataLoad._languageDb["TRANS_40"];
+		string _timesB = z_testLangugeLoad._languageDataLoad._languageDb["TRANS_43"];
+		string _lvupGoldDownB = z_testLangugeLoad._languageDataLoad._languageDb["TRANS_44"];
+		string _decreaseB = z_testLangugeLoad._languageDataLoad._languageDb["TRANS_40"];
 		
 		if(_buffEarnGoldUpLv < 6){
 			_labelBuyBuffEarnGoldUpGold.text = BuffEarnGoldUpLvupGoldCount(_buffEarnGoldUpLv).ToString();
@@ -1460,10 +1460,10 @@ public class SystemMgr : MonoBehaviour {
 	}
 	
 	private string RebirthInfo(){
-		string _rebirthB = LanguageDataLoad._languageDataLoad._languageDb["TRANS_32"];
-		string _effectFiB = LanguageDataLoad._languageDataLoad._languageDb["TRANS_38"];
-		string _timesB = LanguageDataLoad._languageDataLoad._languageDb["TRANS_39"];
-		string _decreaseB = LanguageDataLoad._languageDataLoad._languageDb["TRANS_41"];
+		string _rebirthB = z_testLangugeLoad._languageDataLoad._languageDb["TRANS_32"];
+		string _effectFiB = z_testLangugeLoad._languageDataLoad._languageDb["TRANS_38"];
+		string _timesB = z_testLangugeLoad._languageDataLoad._languageDb["TRANS_39"];
+		string _decreaseB = z_testLangugeLoad._languageDataLoad._languageDb["TRANS_41"];
 		string _result = _rebirthB + ": " + (_rebirthLv - 1).ToString() + "\n";
 		_result += _effectFiB + " " + _timesB + " x" + _rebirthEarnGoldUp.ToString() + " + ";
 		_result += _decreaseB + " " + ((1f - _rebirthLvupGoldDown) * 100f).ToString("f1") + "%";
@@ -1602,7 +1602,7 @@ public class SystemMgr : MonoBehaviour {
 	private void BigNumberAdd(long _value){
 		long _temp = _myGold + _value;
 		
-		if(_temp > _cutNumber){
+		if(_temp >= _cutNumber){
 			if(_cutNumber >= _value){
 				_myGoldB += (_myGold+_value)/_cutNumber;
 		    	_myGold = (_myGold+_value) % _cutNumber;
