@@ -35,7 +35,6 @@ namespace UnityEngine
 		internal readonly List<Component> _components = new List<Component>();
 		internal bool _activeSelf = true;
 		internal bool _isAsset;
-		internal bool _awoken;
 		internal bool _keep;
 		private readonly Transform _transform;
 
@@ -99,6 +98,7 @@ namespace UnityEngine
 	public class Component : Object
 	{
 		internal GameObject _gameObject;
+		internal bool _awake;
 
 		public GameObject gameObject { get { return _gameObject; } }
 		public Transform transform { get { return _gameObject.transform; } }
@@ -124,7 +124,7 @@ namespace UnityEngine
 			{
 				if (_enabled == value) return;
 				_enabled = value;
-				if (value && _gameObject != null && !_gameObject._isAsset && _gameObject.activeInHierarchy && _gameObject._awoken) Enabled();
+				if (value && _awake && _gameObject.activeInHierarchy) Enabled();
 			}
 		}
 	}

@@ -265,18 +265,17 @@ namespace UnityEngine
 
 		private static void WakeObject(GameObject go)
 		{
-			bool _first = !go._awoken;
-			go._awoken = true;
-			foreach (Component _c in go._components.ToList())
-			{
-				if (_first && _c is MonoBehaviour) Call(_c, "Awake");
-				if (!(_c is Behaviour) || ((Behaviour)_c)._enabled) _c.Enabled();
-			}
+			foreach (Component _c in go._components.ToList()) Wake(_c);
 		}
 
+		// Awake the first time the component is active, then OnEnable (or its like) when enabled.
 		internal static void Wake(Component c)
 		{
-			if (c is MonoBehaviour) Call(c, "Awake");
+			if (!c._awake)
+			{
+				c._awake = true;
+				if (c is MonoBehaviour) Call(c, "Awake");
+			}
 			if (!(c is Behaviour) || ((Behaviour)c)._enabled) c.Enabled();
 		}
 
@@ -298,7 +297,7 @@ namespace UnityEngine
 			if (_go == null)
 			{
 				Component _c = (Component)obj;
-				if (_c is MonoBehaviour && _c.gameObject._awoken) Call(_c, "OnDestroy");
+				if (_c is MonoBehaviour && _c._awake) Call(_c, "OnDestroy");
 				_c._destroyed = true;
 				_c.gameObject._components.Remove(_c);
 				return;
@@ -306,7 +305,7 @@ namespace UnityEngine
 			foreach (Transform _child in _go.transform._children.ToList()) DestroyNow(_child.gameObject);
 			foreach (Component _c in _go._components)
 			{
-				if (_c is MonoBehaviour && _go._awoken) Call(_c, "OnDestroy");
+				if (_c is MonoBehaviour && _c._awake) Call(_c, "OnDestroy");
 				_c._destroyed = true;
 			}
 			_go._destroyed = true;

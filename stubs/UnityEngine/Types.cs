@@ -18,7 +18,6 @@ namespace UnityEngine
 
 		public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
 
-		public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
 		public static Vector3 one { get { return new Vector3(1, 1, 1); } }
 		public static Vector3 right { get { return new Vector3(1, 0, 0); } }
 		public static Vector3 left { get { return new Vector3(-1, 0, 0); } }
@@ -32,8 +31,6 @@ namespace UnityEngine
 			t = Math.Clamp(t, 0f, 1f);
 			return a + (b - a) * t;
 		}
-
-		public override string ToString() { return "(" + x.ToString("0.0") + ", " + y.ToString("0.0") + ", " + z.ToString("0.0") + ")"; }
 	}
 
 	public struct Color
@@ -43,8 +40,7 @@ namespace UnityEngine
 		public float b;
 		public float a;
 
-		public Color(float r, float g, float b) : this(r, g, b, 1) { }
-		public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
+		public Color(float r, float g, float b) { this.r = r; this.g = g; this.b = b; a = 1; }
 	}
 
 	public struct Rect
@@ -60,7 +56,6 @@ namespace UnityEngine
 	public static class Time
 	{
 		public static float deltaTime { get { return Player.FrameTime; } }
-		public static float time { get { return (float)Player.Time; } }
 	}
 
 	public static class Random
@@ -81,12 +76,11 @@ namespace UnityEngine
 	public static class SleepTimeout
 	{
 		public const int NeverSleep = -1;
-		public const int SystemSetting = -2;
 	}
 
 	public static class Screen
 	{
-		public static int sleepTimeout = SleepTimeout.SystemSetting;
+		public static int sleepTimeout;
 	}
 
 	public sealed class WaitForSeconds
