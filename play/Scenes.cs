@@ -1,6 +1,7 @@
 // The game's scenes, built in code with only what the scripts find by name or are handed.
 using System;
 using System.IO;
+using System.Text.RegularExpressions;
 using UnityEngine;
 
 public static class Scenes
@@ -12,6 +13,8 @@ public static class Scenes
 		Player.RegisterScene("Main", MainScene);
 		Player.RegisterScene("GameDataSave", () => { });
 		Player.RegisterScene("BigNumbers", () => Obj("BigNumbers").AddComponent<z_BigNumbers>()._inputNum = 500);
+		// What `show` lists as the world, with clones: home, units, monsters, effects, ships, backgrounds.
+		Player.World = name => Regex.IsMatch(name, @"^(Home|Unit_\d+|Unit_Monster\d+|Fx_(Bullet|Explosion|SkillBomb)|Skill_\w+|MotherShip\d|Bg\d|Bg_Cruiser)(\(Clone\))?$");
 	}
 
 	private static void Login()
@@ -132,7 +135,9 @@ public static class Scenes
 		_kingdomMgr._kindomsAll = new KingdomState[7];
 		_kingdomMgr._kingdomIcon = new GameObject[7];
 		GameObject _panelKingdom = Obj("Panel_Kingdom");
+		// The template lies off the screen; KingdomMgr places each copy.
 		GameObject _slot = Button("KingdomSlotOrizin", _panelKingdom, null, "ClickLevelup");
+		_slot.transform.localPosition = new Vector3(0, 2000, 0);
 		_slot.GetComponent<MouseDown_SendMessage>()._sendMessageTarget = _slot;
 		_slot.AddComponent<UISprite>();
 		KingdomState _state = _slot.AddComponent<KingdomState>();

@@ -10,6 +10,31 @@ public class MainScreenTests
 		Assert.True(done());
 	}
 
+	// The shop's buttons take clicks only while it is open.
+	private static void Buy(string name)
+	{
+		Game.Click("Bn_Shop");
+		Game.Click(name);
+	}
+
+	[Fact]
+	public void TheNotEnoughMessageAndTheShopAreOnTheScreenOnlyWhenShown()
+	{
+		SystemMgr _sys = Game.StartMain();
+		Player.Wait(1.5f);
+		_sys.SpendGold(_sys._myGold);
+		Assert.DoesNotContain("Not enough gold!", Player.Show());
+		Game.Click("Bn_UnitCountAdd");
+		Assert.Contains("label GoldLessMessageGroup/Label_GoldLess: Not enough gold!", Player.Show());
+		Player.Wait(2.1f);
+		Assert.DoesNotContain("Not enough gold!", Player.Show());
+
+		Assert.False(Player.Click("Bn_BuyFreeRuby"));
+		Assert.DoesNotContain("Bn_BuyFreeRuby", Player.Show());
+		Buy("Bn_BuyFreeRuby");
+		Assert.Equal("2", PlayerPrefs.GetString("MyRuby"));
+	}
+
 	[Fact]
 	public void UnitTripsPayDigGoldAndChargeTheFeverThatPaysEveryUnit()
 	{
@@ -189,31 +214,30 @@ public class MainScreenTests
 		Assert.Equal("Gold Earned x3 times", Game.Text("Label_BuyBuffEarnGoldUpInfo"));
 		Assert.Equal("2", Game.Text("Label_InTapGold"));
 		Assert.Equal("Gold Earned times Level Up Lv.2\nGold Earned : x2", Game.Text("Label_LevelupMessage"));
-		for (int _i = 0; _i < 5; _i++) Game.Click("Bn_BuffEarnGoldUp");
+		for (int _i = 0; _i < 5; _i++) Buy("Bn_BuffEarnGoldUp");
 		Assert.Equal(6, PlayerPrefs.GetInt("BuffEarnGoldUp"));
 		Assert.Equal("50", Game.Text("Label_MyRuby"));
 		Assert.Equal("MAX", Game.Text("Label_BuyBuffEarnGoldUpGold"));
 		Assert.Equal(1300, Game.Y("GoldLessMessageGroup"));
 
-		Game.Click("Bn_BuffLvupGoldDown");
+		Buy("Bn_BuffLvupGoldDown");
 		Assert.Equal("30", Game.Text("Label_MyRuby"));
 		Assert.Equal("2", Game.Text("Label_UnitCountGold"));
-		Game.Click("Bn_BuffLvupGoldDown");
+		Buy("Bn_BuffLvupGoldDown");
 		Assert.Equal(10, Game.Y("GoldLessMessageGroup"));
 
 		long _gold = _sys._myGold;
-		Game.Click("Bn_Shop");
-		Game.Click("Bn_BuyGoldA");
+		Buy("Bn_BuyGoldA");
 		Assert.Equal(2000, Game.Y("Panel_Shop"));
 		Assert.Equal(_gold + 3000000, _sys._myGold);
 		Assert.Equal("500,000 Gold", Game.Text("Label_AssetAddMessage"));
 		Player.Wait(1);
 		Assert.Equal(230, Game.Y("Label_AssetAddMessage"));
-		Game.Click("Bn_BuyGoldB");
+		Buy("Bn_BuyGoldB");
 		Assert.Equal("5", Game.Text("Label_MyRuby"));
-		Game.Click("Bn_BuyGoldB");
+		Buy("Bn_BuyGoldB");
 		Assert.Equal("5", Game.Text("Label_MyRuby"));
-		Game.Click("Bn_BuyFreeRuby");
+		Buy("Bn_BuyFreeRuby");
 		Assert.Equal("6", PlayerPrefs.GetString("MyRuby"));
 		_sys.SendMessage("BuyRubyA");
 		Assert.Equal("106", Game.Text("Label_MyRuby"));

@@ -4,6 +4,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using System.Text;
@@ -23,6 +24,8 @@ namespace UnityEngine
 		public static bool Quitting;
 		public static string SceneName;
 		public static double Time;
+		// Which objects are the world (units, backgrounds ...), by name: the scene says.
+		public static Predicate<string> World = name => false;
 
 		private static readonly Dictionary<string, Action> _scenes = new Dictionary<string, Action>();
 		private static readonly List<GameObject> _objects = new List<GameObject>();
@@ -73,7 +76,7 @@ namespace UnityEngine
 		{
 			GameObject _go = Find(name);
 			BoxCollider _collider = _go == null ? null : _go.GetComponent<BoxCollider>();
-			if (_collider == null || !_collider.enabled)
+			if (_collider == null || !_collider.enabled || !OnScreen(_go))
 			{
 				Error("Nothing to click named " + name);
 				return false;
@@ -94,22 +97,37 @@ namespace UnityEngine
 			}
 		}
 
-		// The screen: labels, texts, GUI, sounds playing and what can be clicked.
+		// The scripts hide their UI by moving it: 800 or more from the centre on x or y is off the screen.
+		private static bool OnScreen(GameObject go)
+		{
+			Vector3 _p = go.transform.position;
+			return Math.Abs(_p.x) < 800 && Math.Abs(_p.y) < 800;
+		}
+
+		// The screen: labels, texts, sprites, the world, GUI, sounds playing and what can be clicked.
 		public static string Show()
 		{
 			List<string> _lines = new List<string>();
 			List<string> _clicks = new List<string>();
+			List<GameObject> _world = new List<GameObject>();
 			foreach (GameObject _go in _objects)
 			{
-				if (!_go.activeInHierarchy) continue;
+				if (!_go.activeInHierarchy || !OnScreen(_go)) continue;
 				string _path = _go.transform.parent == null ? _go.name : _go.transform.parent.name + "/" + _go.name;
+				if (World(_go.name)) _world.Add(_go);
 				foreach (Component _c in _go._components)
 				{
 					if (_c is UILabel) _lines.Add("label " + _path + ": " + ((UILabel)_c).text);
+					else if (_c is UISprite) _lines.Add("sprite " + _path + Sprite((UISprite)_c));
 					else if (_c is TextMesh) _lines.Add("text " + _path + ": " + ((TextMesh)_c).text);
 					else if (_c is AudioSource && ((AudioSource)_c).isPlaying) _lines.Add("sound " + _go.name + ": " + ((AudioSource)_c).clip.name);
 					else if (_c is BoxCollider && ((BoxCollider)_c).enabled) _clicks.Add(_go.name);
 				}
+			}
+			foreach (IGrouping<string, GameObject> _g in _world.GroupBy(w => w.name))
+			{
+				Vector3 _p = _g.First().transform.position;
+				_lines.Add("world " + _g.Key + (_g.Count() > 1 ? " (x" + _g.Count() + ")" : " at " + Number(_p.x) + ", " + Number(_p.y) + ", " + Number(_p.z)));
 			}
 			_lines.AddRange(_guiLines);
 			StringBuilder _sb = new StringBuilder();
@@ -122,6 +140,18 @@ namespace UnityEngine
 			_sb.AppendLine("click: " + string.Join(", ", _clicks.Distinct()));
 			return _sb.ToString();
 		}
+
+		// Its sprite name when set, its colour when not white, its fill when below 1.
+		private static string Sprite(UISprite sprite)
+		{
+			Color _c = sprite.color;
+			string _line = sprite.spriteName == null ? string.Empty : " " + sprite.spriteName;
+			if (_c.r != 1 || _c.g != 1 || _c.b != 1) _line += " colour " + Number(_c.r) + " " + Number(_c.g) + " " + Number(_c.b);
+			if (sprite.fillAmount < 1) _line += " fill " + sprite.fillAmount.ToString("0.00", CultureInfo.InvariantCulture);
+			return _line.Length == 0 ? string.Empty : ":" + _line;
+		}
+
+		private static string Number(float value) { return value.ToString("0.0", CultureInfo.InvariantCulture); }
 
 		public static void Print(string line)
 		{
