@@ -183,8 +183,14 @@ public static class Scenes
 		Caption("Label_Mail", Button("Bn_Mail", _option, _option, "CreditsMailto"), 49);
 		Caption("Label_GameData", Button("Bn_GameData", _option, _option, "GoGameDataSceneMove"), 50);
 		Caption("Label_MoreGame", Button("Bn_MoreGame", _option, _option, "GoMoreGame"), 37);
-		UiButton("Bn_English", _option, () => z_testLangugeLoad._languageDataLoad.SendMessage("ChangeLanguage", "en"));
-		UiButton("Bn_Korean", _option, () => z_testLangugeLoad._languageDataLoad.SendMessage("ChangeLanguage", "kr"));
+		// A button for each language code that ChangeLanguage takes.
+		string[] _languages = { "English", "Korean", "Japanese", "Spanish", "Italian", "German", "French", "Portuguese", "Chinese", "Russian", "Finnish", "Czech" };
+		string[] _codes = { "en", "kr", "jp", "es", "it", "de", "fr", "pt", "ch", "ru", "fi", "cz" };
+		for (int _i = 0; _i < _codes.Length; _i++)
+		{
+			string _code = _codes[_i];
+			UiButton("Bn_" + _languages[_i], _option, () => z_testLangugeLoad._languageDataLoad.SendMessage("ChangeLanguage", _code));
+		}
 
 		RatePopupMgr _rate = Obj("RatePopupMgr").AddComponent<RatePopupMgr>();
 		_rate.panelRatePopup = Obj("Panel_RatePopup", null, -1500, 0);

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
@@ -70,6 +71,24 @@ public class StartTests
 		Assert.Equal("수성", GameObject.Find("Kingdom0").GetComponent<KingdomState>()._labelKingdomName.text);
 		Game.Click("Bn_English");
 		Assert.Equal("Skill", Game.Text("Label_Skill"));
+		Game.NoErrors();
+	}
+
+	[Fact]
+	public void AGermanDeviceGetsGermanLabelsAndEachOfTheTwelveButtonsLoadsItsWholeTable()
+	{
+		Game.WithLanguage("de-DE", () => Game.StartMain());
+		Assert.Equal("Fähigkeit", Game.Text("Label_Skill"));
+		Assert.Equal("Nicht genug Gold!", Game.Text("Label_GoldLess"));
+		HashSet<string> _texts = new HashSet<string>();
+		foreach (string _language in new[] { "French", "English", "Korean", "Japanese", "Spanish", "Italian", "Portuguese", "Chinese", "Russian", "Finnish", "Czech", "German" })
+		{
+			Game.Click("Bn_" + _language);
+			_texts.Add(Game.Text("Label_Skill"));
+		}
+		Assert.Equal(12, _texts.Count);
+		Assert.Equal("German", PlayerPrefs.GetString("CurrentLanguage"));
+		Assert.Equal("Fähigkeit", Game.Text("Label_Skill"));
 		Game.NoErrors();
 	}
 
