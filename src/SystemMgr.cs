@@ -679,7 +679,7 @@ public class SystemMgr : MonoBehaviour {
 				PlayerPrefs.SetInt("UnitSpeed", _unitSpeedLv);
 				_unitSpeed = UnitSpeed(_unitSpeedLv);
 				
-				_stateChange();
+				if(_stateChange != null) _stateChange();
 				
 				_labelUnitSpeedLv.text = "Level " + _unitSpeedLv.ToString();
 				_labelUnitSpeedGold.text = LevelupGoldCount(_unitSpeedLv).ToString("###,###");
@@ -713,7 +713,7 @@ public class SystemMgr : MonoBehaviour {
 				PlayerPrefs.SetInt("UnitDigGold", _unitDigGoldLv);
 				_unitDigGold = UnitDigGold(_unitDigGoldLv);
 				
-				_stateChange();
+				if(_stateChange != null) _stateChange();
 				
 				_labelUnitDigGoldLv.text = "Level " + _unitDigGoldLv.ToString();
 				_labelUnitDigGoldGold.text = LevelupGoldCount(_unitDigGoldLv).ToString("###,###");
@@ -750,7 +750,7 @@ public class SystemMgr : MonoBehaviour {
 				PlayerPrefs.SetInt("UnitDigTime", _unitDigTimeLv);
 				_unitDigTime = UnitDigTime(_unitDigTimeLv);
 				
-				_stateChange();
+				if(_stateChange != null) _stateChange();
 				
 				_labelUnitDigTimeLv.text = "Level " + _unitDigTimeLv.ToString();
 				_labelUnitDigTimeGold.text = LevelupGoldCount(_unitDigTimeLv).ToString("###,###");
@@ -785,7 +785,7 @@ public class SystemMgr : MonoBehaviour {
 				PlayerPrefs.SetInt("UnitCriRate", _unitCriRateLv);
 				_unitCriRate = UnitCriRate(_unitCriRateLv);
 				
-				_stateChange();
+				if(_stateChange != null) _stateChange();
 				
 				_labelUnitCriRateLv.text = "Level " + _unitCriRateLv.ToString();
 				_labelUnitCriRateGold.text = LevelupGoldCount(_unitCriRateLv).ToString("###,###");

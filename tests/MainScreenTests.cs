@@ -1,4 +1,5 @@
 using System;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -110,6 +111,19 @@ public class MainScreenTests
 		Player.Wait(2.1f);
 		Assert.Equal(1300, Game.Y("GoldLessMessageGroup"));
 		Assert.Equal(900, Game.Y("LevelupMessageGroup"));
+		Game.NoErrors();
+	}
+
+	[Fact]
+	public void AnUpgradeBeforeTheFirstUnitSpawnsRaisesItsLevelAndShowsTheMessage()
+	{
+		Game.StartMain(() => PlayerPrefs.SetString("MyGold", "100000"));
+		// As in a new process, no unit has subscribed to the stat event yet.
+		typeof(SystemMgr).GetField("_stateChange", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+		Game.Click("Bn_UnitSpeedUp");
+		Assert.Equal("Level 2", Game.Text("Label_UnitSpeedLv"));
+		Assert.Equal("Lv.2", Game.Text("Label_MyLevel"));
+		Assert.Equal(245, Game.Y("LevelupMessageGroup"));
 		Game.NoErrors();
 	}
 

@@ -50,7 +50,8 @@ namespace UnityEngine
 			finally { _buildingAsset = false; }
 		}
 
-		// A new start of the program: everything goes, the saved prefs are read again.
+		// A new start of the program: everything goes, the saved prefs are read again. It runs until
+		// a loading scene such as Login has handed over, so the player's first input reaches the next.
 		public static void Launch(string scene)
 		{
 			foreach (GameObject _go in _objects.ToList()) DestroyNow(_go);
@@ -63,7 +64,7 @@ namespace UnityEngine
 			Time = 0;
 			PlayerPrefs.Load();
 			LoadScene(scene);
-			Frame();
+			do { Frame(); } while (_pendingScene != null);
 		}
 
 		public static void Wait(float seconds)
