@@ -50,8 +50,7 @@ namespace UnityEngine
 			finally { _buildingAsset = false; }
 		}
 
-		// A new start of the program: everything goes, the saved prefs are read again. It runs until
-		// a loading scene such as Login has handed over, so the player's first input reaches the next.
+		// A new start of the program: everything goes, the saved prefs are read again.
 		public static void Launch(string scene)
 		{
 			foreach (GameObject _go in _objects.ToList()) DestroyNow(_go);
@@ -64,7 +63,7 @@ namespace UnityEngine
 			Time = 0;
 			PlayerPrefs.Load();
 			LoadScene(scene);
-			do { Frame(); } while (_pendingScene != null);
+			Frame();
 		}
 
 		public static void Wait(float seconds)
@@ -166,21 +165,10 @@ namespace UnityEngine
 			Print("Error: " + line);
 		}
 
-		// One frame: a pending scene load, Start, Update, coroutines, OnGUI, then destruction.
+		// One frame: Start, Update, coroutines, OnGUI, destruction, then a scene load asked for in
+		// it, so the next frame and the player's input find the new scene.
 		public static void Frame()
 		{
-			if (_pendingScene != null)
-			{
-				string _scene = _pendingScene;
-				_pendingScene = null;
-				foreach (GameObject _go in _objects.ToList())
-				{
-					if (!Root(_go)._keep) DestroyNow(_go);
-				}
-				LoadScene(_scene);
-				if (_pendingOperation != null) _pendingOperation.isDone = true;
-				_pendingOperation = null;
-			}
 			_frame++;
 			Time += FrameTime;
 			List<MonoBehaviour> _all = Behaviours();
@@ -213,6 +201,18 @@ namespace UnityEngine
 			_pressed = null;
 			foreach (Object _o in _toDestroy.ToList()) DestroyNow(_o);
 			_toDestroy.Clear();
+			if (_pendingScene != null)
+			{
+				string _scene = _pendingScene;
+				_pendingScene = null;
+				foreach (GameObject _go in _objects.ToList())
+				{
+					if (!Root(_go)._keep) DestroyNow(_go);
+				}
+				LoadScene(_scene);
+				if (_pendingOperation != null) _pendingOperation.isDone = true;
+				_pendingOperation = null;
+			}
 		}
 
 		internal static void GuiLine(string line) { _guiLines.Add(line); }
