@@ -13,6 +13,8 @@ public class GpsMgr : MonoBehaviour
     public UISprite _bnLeaderboard;
     public string _lbHighestLevelName;
     private int score = 1;
+    // Set when the leaderboard is asked for while not connected, so it opens once connected.
+    private bool _showBoardOnConnect;
 
     // Use this for initialization
     private void Start()
@@ -35,6 +37,11 @@ public class GpsMgr : MonoBehaviour
     {
         MyScoreUpdate();
         _bnLeaderboard.color = new Color(1, 1, 1);
+        if (_showBoardOnConnect)
+        {
+            _showBoardOnConnect = false;
+            showHighestLevel();
+        }
     }
 
     void OnPlayerDisconnected()
@@ -95,10 +102,9 @@ public class GpsMgr : MonoBehaviour
         }
         else
         {
-            // connect() does not block, so the score submission and UI that follow may run before
-            // the connection is up.
+            // connect() does not block, so the score and the board wait for OnPlayerConnected.
+            _showBoardOnConnect = true;
             GooglePlayConnection.Instance.connect();
-            showHighestLevel();
         }
     }
 

@@ -15,6 +15,11 @@ public class LanguageMgr : MonoBehaviour
         ChangeLanguage();
 	}
 
+    void OnDestroy()
+    {
+        z_testLangugeLoad._languageChange -= ChangeLanguage;
+    }
+
     void ChangeLanguage()
     {
         // Throws if _textId is not in the loaded table.

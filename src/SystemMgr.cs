@@ -530,9 +530,9 @@ public class SystemMgr : MonoBehaviour {
 	
 	//Achievement Event
 	public void SubmitEventGold(long _value){
-		// Every event payout is multiplied by the combined earn buff, e.g. 500,000 × 3 =
-		// 1,500,000.
-		BigNumberAdd(_value * _allBuffEarnGoldUp);
+		// Pays _value as given: fever and kingdom gold already carry the earn buff, and the gold
+		// bought for rubies is multiplied by it before it is passed, e.g. 500,000 × 3 = 1,500,000.
+		BigNumberAdd(_value);
 		
 		PlayerPrefs.SetString("MyGold", _myGold.ToString());
 		PlayerPrefs.SetString("MyGoldB", _myGoldB.ToString());
@@ -556,13 +556,13 @@ public class SystemMgr : MonoBehaviour {
 	
 	/// <summary>
 	/// Offline earnings: half of what all units would dig per second, for each second away. Gaps
-	/// under 3 seconds pay nothing. For example, 100 s × 20 dig gold × 5 units × 0.5 = 5,000,
-	/// before the earn buff.
+	/// under 3 seconds pay nothing. For example, 100 s × 20 dig gold × 5 units × 0.5 = 5,000; the
+	/// earn buff is already part of dig gold.
 	/// </summary>
 	public void SubmitDelayTimeGold(float _delayTime){
 		if(_delayTime >= 3){
 			long _earnGold = (long)((_delayTime * _unitDigGold * _unitCount)*0.5f);
-			BigNumberAdd(_earnGold * _allBuffEarnGoldUp);
+			BigNumberAdd(_earnGold);
 		
 			PlayerPrefs.SetString("MyGold", _myGold.ToString());
 			PlayerPrefs.SetString("MyGoldB", _myGoldB.ToString());
@@ -993,7 +993,7 @@ public class SystemMgr : MonoBehaviour {
 		if(_rubyResult <= _myRuby){
 			SpendRuby(_rubyResult);
 			
-			SubmitEventGold(_goldResult);
+			SubmitEventGold(_goldResult * _allBuffEarnGoldUp);
 			
 			GameObject.Find("Bn_ShopClose").SendMessage("OnClick");
 			
@@ -1013,7 +1013,7 @@ public class SystemMgr : MonoBehaviour {
 		if(_rubyResult <= _myRuby){
 			SpendRuby(_rubyResult);
 			
-			SubmitEventGold(_goldResult);
+			SubmitEventGold(_goldResult * _allBuffEarnGoldUp);
 			
 			GameObject.Find("Bn_ShopClose").SendMessage("OnClick");
 			

@@ -87,6 +87,10 @@ public class UnitMove : MonoBehaviour {
 		StartCoroutine(CoroutineUpdate());
 	}	
 
+	void OnDestroy () {
+		SystemMgr._stateChange -= ReadState;
+	}
+
 	/// <summary>
 	/// Each cycle ends by starting a new copy of itself after gold is submitted. _speed is used as
 	/// seconds of walk time, so a larger value means a slower trip.

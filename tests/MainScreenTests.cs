@@ -56,6 +56,19 @@ public class MainScreenTests
 		Assert.Equal("0", Game.Text("Label_FeverCount"));
 		Assert.Equal("200 Gold earned!", Game.Text("Label_FeverMessage"));
 		Assert.Equal(435, Game.Y("FeverMessageGroup"));
+
+		// With the earn buff x2 dig gold is 400 and a fever on every trip pays the 400 it shows.
+		_sys = Game.StartMain(() =>
+		{
+			PlayerPrefs.SetInt("UnitDigGold", 50);
+			PlayerPrefs.SetInt("FeverCharge", 400);
+			PlayerPrefs.SetInt("UnitSpeed", 990);
+			PlayerPrefs.SetInt("UnitDigTime", 990);
+			PlayerPrefs.SetInt("BuffEarnGoldUp", 2);
+		});
+		RunFramesUntil(() => { bool _paid = Game.Y("FeverMessageGroup") == 435; if (!_paid) _before = _sys._myGold; return _paid; });
+		Assert.InRange(_sys._myGold - _before, 800, 801);
+		Assert.Equal("400 Gold earned!", Game.Text("Label_FeverMessage"));
 		Game.NoErrors();
 	}
 
@@ -321,6 +334,18 @@ public class MainScreenTests
 		Assert.InRange(_sys._myGold - _gold, 20000, 20003);
 		Game.Click("Kingdom1");
 		Assert.Equal(10, Game.Y("GoldLessMessageGroup"));
+
+		// The kingdom's gold already carries the earn buff (x2), so it pays what its label shows.
+		_sys = Game.StartMain(() =>
+		{
+			PlayerPrefs.SetInt("KingdomLv0", 10);
+			PlayerPrefs.SetInt("BuffEarnGoldUp", 2);
+		});
+		Player.Wait(1.5f);
+		Assert.Equal("20,000 Gold / sec", GameObject.Find("Kingdom0").GetComponent<KingdomState>()._labelKingdomInfo.text);
+		_gold = _sys._myGold;
+		Player.Wait(2);
+		Assert.InRange(_sys._myGold - _gold, 40000, 40003);
 		Game.NoErrors();
 	}
 }

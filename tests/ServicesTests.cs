@@ -29,6 +29,11 @@ public class ServicesTests
 		_sys = Game.StartMain(Away(5000));
 		Assert.Equal(1 + 28800, _sys._myGold);
 		Assert.InRange(PlayerPrefs.GetFloat("ConquestCount"), 2879.9f, 2880.1f);
+
+		// Dig gold already carries the earn buff (x2 here), so the payout is the amount shown.
+		_sys = Game.StartMain(() => { Away(100)(); PlayerPrefs.SetInt("BuffEarnGoldUp", 2); });
+		Assert.Equal(1 + 2000, _sys._myGold);
+		Assert.Equal("2,000", Game.Text("Label_DelayTimeGold"));
 		Game.NoErrors();
 	}
 
@@ -76,9 +81,9 @@ public class ServicesTests
 
 		PlayerPrefs.SetString("MyLevelLong", "90");
 		Game.Click("Bn_Leaderboard");
-		Assert.Contains("Leaderboards: leaderboard_highest_level 90", Player.Log);
 		Player.Wait(0.1f);
 		Assert.Equal(1f, _board.color.r);
+		Assert.Contains("Leaderboards: leaderboard_highest_level 90", Player.Log);
 		Game.NoErrors();
 	}
 

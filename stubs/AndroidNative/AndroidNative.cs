@@ -1,6 +1,7 @@
 // Stand-in for the Android Native plugin's Google Play Games part (a sign-in service, so a plain
-// stand-in: it connects on the frame after it is asked and holds scores and achievements in
-// memory), its status bar and its rating-page opener.
+// stand-in: it connects on the frame after it is asked, holds scores and achievements in memory
+// and, like the service, drops what it is asked while not connected), its status bar and its
+// rating-page opener.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -73,31 +74,41 @@ public class GooglePlayManager : SA_Singleton<GooglePlayManager>
 	private readonly Dictionary<string, long> _scores = new Dictionary<string, long>();
 	private readonly List<string> _achievements = new List<string>();
 
+	private static bool Connected
+	{
+		get { return GooglePlayConnection.state == GPConnectionState.STATE_CONNECTED; }
+	}
+
 	// Keeps the best score per leaderboard.
 	public void SubmitScore(string leaderboardName, long score)
 	{
+		if (!Connected) return;
 		long _best;
 		if (!_scores.TryGetValue(leaderboardName, out _best) || score > _best) _scores[leaderboardName] = score;
 	}
 
 	public void ShowLeaderBoardsUI()
 	{
+		if (!Connected) return;
 		Player.Print("Leaderboards: " + string.Join(", ", _scores.Select(s => s.Key + " " + s.Value)));
 	}
 
 	public void showLeaderBoard(string leaderboardName)
 	{
+		if (!Connected) return;
 		long _best;
 		Player.Print("Leaderboard " + leaderboardName + ": " + (_scores.TryGetValue(leaderboardName, out _best) ? _best.ToString() : "no score"));
 	}
 
 	public void ShowAchievementsUI()
 	{
+		if (!Connected) return;
 		Player.Print("Achievements: " + string.Join(", ", _achievements));
 	}
 
 	public void UnlockAchievement(string achievementName)
 	{
+		if (!Connected) return;
 		if (!_achievements.Contains(achievementName)) _achievements.Add(achievementName);
 	}
 }
