@@ -555,9 +555,9 @@ public class SystemMgr : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Offline earnings: half of what all units would dig per second, for each second away. Gaps
-	/// under 3 seconds pay nothing. For example, 100 s × 20 dig gold × 5 units × 0.5 = 5,000; the
-	/// earn buff is already part of dig gold.
+	/// Offline earnings: half of one dig of all units for each minute away (PlayTimeMgr passes
+	/// minutes). Gaps under 3 minutes pay nothing. For example, 100 min × 20 dig gold × 5 units ×
+	/// 0.5 = 5,000; the earn buff is already part of dig gold.
 	/// </summary>
 	public void SubmitDelayTimeGold(float _delayTime){
 		if(_delayTime >= 3){
