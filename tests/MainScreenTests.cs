@@ -39,13 +39,14 @@ public class MainScreenTests
 	[Fact]
 	public void UnitTripsPayDigGoldAndChargeTheFeverThatPaysEveryUnit()
 	{
-		SystemMgr _sys = Game.StartMain(() =>
+		Action _fastUnits = () =>
 		{
 			PlayerPrefs.SetInt("UnitDigGold", 50);
 			PlayerPrefs.SetInt("FeverCharge", 200);
 			PlayerPrefs.SetInt("UnitSpeed", 990);
 			PlayerPrefs.SetInt("UnitDigTime", 990);
-		});
+		};
+		SystemMgr _sys = Game.StartMain(_fastUnits);
 		long _before = 0;
 		RunFramesUntil(() => { bool _paid = _sys._feverCount > 0; if (!_paid) _before = _sys._myGold; return _paid; });
 		Assert.InRange(_sys._myGold - _before, 200, 201);
@@ -57,15 +58,8 @@ public class MainScreenTests
 		Assert.Equal("200 Gold earned!", Game.Text("Label_FeverMessage"));
 		Assert.Equal(435, Game.Y("FeverMessageGroup"));
 
-		// With the earn buff x2 dig gold is 400 and a fever on every trip pays the 400 it shows.
-		_sys = Game.StartMain(() =>
-		{
-			PlayerPrefs.SetInt("UnitDigGold", 50);
-			PlayerPrefs.SetInt("FeverCharge", 400);
-			PlayerPrefs.SetInt("UnitSpeed", 990);
-			PlayerPrefs.SetInt("UnitDigTime", 990);
-			PlayerPrefs.SetInt("BuffEarnGoldUp", 2);
-		});
+		// With the earn buff x2 dig gold is 400, and the fever trip pays it and the 400 it shows.
+		_sys = Game.StartMain(() => { _fastUnits(); PlayerPrefs.SetInt("BuffEarnGoldUp", 2); });
 		RunFramesUntil(() => { bool _paid = Game.Y("FeverMessageGroup") == 435; if (!_paid) _before = _sys._myGold; return _paid; });
 		Assert.InRange(_sys._myGold - _before, 800, 801);
 		Assert.Equal("400 Gold earned!", Game.Text("Label_FeverMessage"));
