@@ -87,10 +87,10 @@ public class GpsMgr : MonoBehaviour
     }
 
     // 특정 리더보드 보여주기.
-    private void showLeaderBoard(string _lederBoardName)
+    private void showLeaderBoard(string _leaderBoardName)
     {
-        GooglePlayManager.Instance.showLeaderBoard(_lederBoardName);
-        SA_StatusBar.text = "Shwoing Leader Board UI for " + _lederBoardName;
+        GooglePlayManager.Instance.showLeaderBoard(_leaderBoardName);
+        SA_StatusBar.text = "Shwoing Leader Board UI for " + _leaderBoardName;
     }
 
     // 구문 로그인하고 리더보드 보여주기
@@ -120,10 +120,10 @@ public class GpsMgr : MonoBehaviour
     }
 
     // 스코어 등록.
-    private void submitScore(string _lederBoardName, long _score)
+    private void submitScore(string _leaderBoardName, long _score)
     {
-        GooglePlayManager.Instance.SubmitScore(_lederBoardName, _score);
-        SA_StatusBar.text = "Score " + _score.ToString() + " Submited for " + _lederBoardName;
+        GooglePlayManager.Instance.SubmitScore(_leaderBoardName, _score);
+        SA_StatusBar.text = "Score " + _score.ToString() + " Submited for " + _leaderBoardName;
     }
     private void submitConquestScore()
     {

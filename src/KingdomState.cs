@@ -65,7 +65,7 @@ public class KingdomState : MonoBehaviour
         string _unlockCondition = z_testLangugeLoad._languageDataLoad._languageDb["TRANS_27"];
         string _unlockCondition1 = " Lv10 " + z_testLangugeLoad._languageDataLoad._languageDb["TRANS_28"] + ")";
         string _prefix = z_testLangugeLoad._languageDataLoad._languageDb["TRANS_60"];
-        string _subfix = z_testLangugeLoad._languageDataLoad._languageDb["TRANS_61"];
+        string _suffix = z_testLangugeLoad._languageDataLoad._languageDb["TRANS_61"];
 
         _kingdomIcon = KingdomMgr._kingdomMgr._kingdomIcon[_kingdomNum];
         _kingdomGetGold = GetGoldCount(_kingdomLv);
@@ -74,7 +74,7 @@ public class KingdomState : MonoBehaviour
         {
             _labelKingdomName.text = "Lv." + _kingdomLv.ToString() + " ";
             // With "###,#" a value of 0 prints as an empty string.
-            _labelKingdomInfo.text = _kingdomGetGold.ToString("###,#") + " " + _prefix + " / " + _subfix;
+            _labelKingdomInfo.text = _kingdomGetGold.ToString("###,#") + " " + _prefix + " / " + _suffix;
             _kingdomIcon.SetActive(true);
 
             // Guard so repeated StateReset calls do not start more gold loops.

@@ -87,10 +87,10 @@ public class LanguageDataLoad : MonoBehaviour
     /// <summary>
     /// Only saves the choice; it is used on the next Awake.
     /// </summary>
-    private void ChangeLanguage(string _cord)
+    private void ChangeLanguage(string _code)
     {
-        Debug.Log(_cord);
-        switch (_cord)
+        Debug.Log(_code);
+        switch (_code)
         {
             case "en":
                 PlayerPrefs.SetString("CurrentLanguage", "English");

@@ -101,11 +101,11 @@ public class z_testLangugeLoad : MonoBehaviour {
 	}
 	
 	//Language Change Event
-	void ChangeLanguage(string _cord)
+	void ChangeLanguage(string _code)
 	{
 		// An unknown code leaves the saved language unchanged.
-		Debug.Log(_cord);
-		switch(_cord)
+		Debug.Log(_code);
+		switch(_code)
 		{
 		case "en":
 			PlayerPrefs.SetString("CurrentLanguage", "English");
