@@ -8,7 +8,7 @@ public class KingdomMgr : MonoBehaviour
 {
     public static KingdomMgr _kingdomMgr;
 
-    private GameObject _kingdomSlotOrizin;
+    private GameObject _kingdomSlotOrigin;
     public KingdomState[] _kindomsAll;
     public GameObject[] _kingdomIcon;
     private Transform _panelKingdom;
@@ -21,7 +21,7 @@ public class KingdomMgr : MonoBehaviour
     private void Start()
     {
         AllIconHide();
-        _kingdomSlotOrizin = GameObject.Find("KingdomSlotOrizin");
+        _kingdomSlotOrigin = GameObject.Find("KingdomSlotOrizin");
         _panelKingdom = GameObject.Find("Panel_Kingdom").transform;
         StartCoroutine(CallAllKingdomState());
     }
@@ -33,7 +33,7 @@ public class KingdomMgr : MonoBehaviour
         // each index.
         for(int _i = 0; _i < 7 ; _i++)
         {
-            GameObject _clone = Instantiate(_kingdomSlotOrizin) as GameObject;
+            GameObject _clone = Instantiate(_kingdomSlotOrigin) as GameObject;
             _kindomsAll[_i] = _clone.GetComponent<KingdomState>();
             // The name "KingdomN" is how KingdomState finds the next slot with GameObject.Find.
             _kindomsAll[_i].name = "Kingdom" + _i.ToString();

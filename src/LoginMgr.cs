@@ -13,7 +13,7 @@ public class LoginMgr : MonoBehaviour
         // "Install" is set last, so an interrupted first run starts over.
         if (!PlayerPrefs.HasKey("Install"))
         {
-            FirstDataCreat();
+            FirstDataCreate();
         }
         else
         {
@@ -21,7 +21,7 @@ public class LoginMgr : MonoBehaviour
         }
     }
 
-    private void FirstDataCreat()
+    private void FirstDataCreate()
     {
         // 내 레벨 = 플레이어 총 레벨
         // 나의 Gold = 소비 골드 수

@@ -383,7 +383,7 @@ public class SystemMgr : MonoBehaviour {
 		BgmCall();
 		
 		StartCoroutine(ShowTutorialTap());
-		StartCoroutine(SummitHeroCountGold());
+		StartCoroutine(SubmitHeroCountGold());
 		
 		StartCoroutine(BgLoopStart());
 	}
@@ -441,7 +441,7 @@ public class SystemMgr : MonoBehaviour {
 	/// Passive income, paid once per second and restarted each time. For example, 10 units with tap
 	/// gold 6 pay 10 × 6 / 2 = 30. It always pays at least 1, even with no units.
 	/// </summary>
-	private IEnumerator SummitHeroCountGold(){
+	private IEnumerator SubmitHeroCountGold(){
 		yield return new WaitForSeconds(1);
 		
 		long _oneSecHeroCountGold = _unitCount * _tapGold / 2;
@@ -456,7 +456,7 @@ public class SystemMgr : MonoBehaviour {
 		
 		MyGoldToTextLabel();
 		
-		StartCoroutine(SummitHeroCountGold());
+		StartCoroutine(SubmitHeroCountGold());
 	}
 	
 	/// <summary>

@@ -304,8 +304,8 @@ public class UnitMove : MonoBehaviour {
 		_clone.transform.position = _targetObj.transform.position;
 		_clone.SetActive(true);
 
-		//Destroy Object and Summit Gold
-		FxDestroySummitGold();		
+		//Destroy Object and Submit Gold
+		FxDestroySubmitGold();		
 		Destroy(_targetObj);
 		
 		yield return new WaitForSeconds(1.0f);
@@ -314,9 +314,9 @@ public class UnitMove : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Fxs the destroy summit gold.
+	/// Fxs the destroy submit gold.
 	/// </summary>
-	void FxDestroySummitGold()
+	void FxDestroySubmitGold()
 	{
 		//Gold Fx Clone
 		GameObject _fx_Clone = Instantiate(SystemMgr._systemMgr._eventFx[1]) as GameObject;
