@@ -1219,8 +1219,8 @@ public class SystemMgr : MonoBehaviour {
 	/// </summary>
 	private long UnitDigGold(int _lv){
 		long _result = 0;
-		int _zero = _lv.ToString().Length;
-		_result = _lv * 2 * _zero * _allBuffEarnGoldUp;			
+		int _digitCount = _lv.ToString().Length;
+		_result = _lv * 2 * _digitCount * _allBuffEarnGoldUp;			
 		return _result;	
 	}
 	/// <summary>
@@ -1257,8 +1257,8 @@ public class SystemMgr : MonoBehaviour {
 	/// </summary>
 	private long HomeLevel(int _lv){
 		long _result = 0;
-		int _zero = _lv.ToString().Length;
-		_result = _lv * _zero * _allBuffEarnGoldUp;
+		int _digitCount = _lv.ToString().Length;
+		_result = _lv * _digitCount * _allBuffEarnGoldUp;
 		return _result;		
 	}
 	private float FeverCharge(int _lv){
@@ -1487,21 +1487,21 @@ public class SystemMgr : MonoBehaviour {
 	}
 	
 	private void BgmCall(){
-		GameObject _bgmMgr = new GameObject("BGM");
-		_bgmMgr.AddComponent<AudioSource>();
-		_bgmMgr.GetComponent<AudioSource>().loop = true;
-		_bgmMgr.GetComponent<AudioSource>().clip = _soundDataAssetLink._soundDataAsset[0];
-		_bgmMgr.GetComponent<AudioSource>().volume = 0.3f;
+		GameObject _bgmObj = new GameObject("BGM");
+		_bgmObj.AddComponent<AudioSource>();
+		_bgmObj.GetComponent<AudioSource>().loop = true;
+		_bgmObj.GetComponent<AudioSource>().clip = _soundDataAssetLink._soundDataAsset[0];
+		_bgmObj.GetComponent<AudioSource>().volume = 0.3f;
 		// Turning the object off and on again starts the clip, since it is set only after
 		// AddComponent.
-		_bgmMgr.SetActive(false);
-		_bgmMgr.SetActive(true);	
+		_bgmObj.SetActive(false);
+		_bgmObj.SetActive(true);	
 	}
 	
 	private void SoundPlayLevelup(){
-		GameObject _transObj = GameObject.Find("Sound_Levelup");
+		GameObject _levelupSoundOrigin = GameObject.Find("Sound_Levelup");
 		// Each level-up plays on its own copy, so sounds can overlap.
-		GameObject _soundObj = Instantiate(_transObj) as GameObject;
+		GameObject _soundObj = Instantiate(_levelupSoundOrigin) as GameObject;
 		_soundObj.GetComponent<SoundCall>().enabled = true;
 	}
 	
