@@ -124,13 +124,11 @@ public class KingdomState : MonoBehaviour
     }
 
     /// <summary>
-    /// Example: level 5, kingdom 2, buff 1 gives (5+2)*1000 = 7000 gold. The value in the first
-    /// assignment is replaced.
+    /// Example: level 5, kingdom 2, buff 1 gives (5+2)*1000 = 7000 gold.
     /// </summary>
     private long GetGoldCount(int _level)
     {
         long _goldCount = 0;
-        _goldCount = (_level + _kingdomNum) * 1000;
 
         long _allBuffEarnGoldUp = SystemMgr._systemMgr._allBuffEarnGoldUp;
         // Widened to long before multiplying to avoid int overflow.
